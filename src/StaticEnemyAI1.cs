@@ -111,7 +111,7 @@ public class StaticEnemyAI1 : MonoBehaviour
 			this.rigidbody.constraints = RigidbodyConstraints.FreezeAll;
 			model.animation.Stop();
 		}
-		else if(PlayerFire.isPause)
+		else if(ButtonPressed.PaussedPress)
         {
 		          model.animation.Stop();
 				  this.rigidbody.constraints = RigidbodyConstraints.FreezeAll;
@@ -123,7 +123,7 @@ public class StaticEnemyAI1 : MonoBehaviour
 			
 			if(model.transform.animation.IsPlaying("hit1") || model.transform.animation.IsPlaying("fallBack") 
 				|| model.transform.animation.IsPlaying("fallToFace"))
-            if(PlayerFire.isPause)
+            if(ButtonPressed.PaussedPress)
        		{
 			          model.animation.Stop();
 			          this.rigidbody.constraints = RigidbodyConstraints.FreezeAll;

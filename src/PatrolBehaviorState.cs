@@ -1,0 +1,8 @@
+/// <summary>
+/// The states of StaticEnemyAI's patrol.
+/// </summary>
+public enum PatrolBehaviorState
+{
+	MovingToNextPatrolPoint,
+	WaitingForNextMove
+}

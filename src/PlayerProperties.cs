@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// The player's health, which the enemies drain.
+/// </summary>
+[System.Serializable]
+public class PlayerProperties : MonoBehaviour
+{
+	[System.NonSerialized]
+	public static float playerHealth;
+}

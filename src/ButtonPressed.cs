@@ -138,6 +138,12 @@ public class ButtonPressed : MonoBehaviour
         }
     }
 
+    public virtual void SecondMission()
+    {
+        StartCoroutine(Load());
+        Application.LoadLevel(Application.loadedLevel + 1);
+    }
+
     public virtual System.Collections.IEnumerator Load()
     {
         Handheld.SetActivityIndicatorStyle(AndroidActivityIndicatorStyle.Large);

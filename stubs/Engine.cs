@@ -63,7 +63,7 @@ namespace UnityEngine
             GameObject target = scene.Find(o => o.name == name);
             if (target == null)
                 return false;
-            foreach (MonoBehaviour script in target.components.OfType<MonoBehaviour>().ToList())
+            foreach (MonoBehaviour script in target.components.OfType<MonoBehaviour>())
             {
                 MethodInfo m = Method(script.GetType(), method);
                 if (m != null)

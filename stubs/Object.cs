@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine.Object), not Unity itself: only what the game's
 // scripts call, run by the frame loop in Engine.cs.
-using System;
 
 namespace UnityEngine
 {
@@ -37,7 +36,7 @@ namespace UnityEngine
             return original is GameObject ? copy : copy.GetComponent(original.GetType());
         }
 
-        /// <summary>Destroys a GameObject (it leaves the scene) or a component, t seconds from now.</summary>
+        /// <summary>Destroys the object t seconds from now; a GameObject leaves the scene.</summary>
         public static void Destroy(Object obj, float t)
         {
             Engine.After(t, () =>
@@ -45,8 +44,6 @@ namespace UnityEngine
                 obj.destroyed = true;
                 if (obj is GameObject go)
                     Engine.scene.Remove(go);
-                else if (obj is Component c)
-                    c.gameObject.components.Remove(c);
             });
         }
     }

@@ -64,11 +64,7 @@ namespace UnityEngine
             if (target == null)
                 return false;
             foreach (MonoBehaviour script in target.components.OfType<MonoBehaviour>())
-            {
-                MethodInfo m = Method(script.GetType(), method);
-                if (m != null)
-                    Call(script, m);
-            }
+                Run(script, method);
             EndFrame();
             return true;
         }
@@ -94,12 +90,13 @@ namespace UnityEngine
             Input.pressed.Clear();
             List<MonoBehaviour> scripts = Scripts();
             foreach (MonoBehaviour script in scripts)
-                if (started.Add(script))
+                if (script.gameObject.activeInHierarchy && started.Add(script))
                     Run(script, "Start");
             foreach (MonoBehaviour script in scripts)
-                Run(script, "Update");
-            List<KeyValuePair<float, Action>> due = timers.Where(t => t.Key <= Time.time).ToList();
-            timers.RemoveAll(due.Contains);
+                if (script.gameObject.activeInHierarchy)
+                    Run(script, "Update");
+            List<KeyValuePair<float, Action>> due = timers.FindAll(t => t.Key <= Time.time);
+            timers.RemoveAll(t => t.Key <= Time.time);
             foreach (KeyValuePair<float, Action> timer in due)
                 timer.Value();
             GUI.drawn.Clear();
@@ -125,7 +122,7 @@ namespace UnityEngine
         private static void Run(MonoBehaviour script, string name)
         {
             MethodInfo method = Method(script.GetType(), name);
-            if (method != null && script.gameObject.activeInHierarchy)
+            if (method != null)
                 Call(script, method);
         }
 

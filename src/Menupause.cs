@@ -29,17 +29,13 @@ public class Menupause : MonoBehaviour
     public static int abc;
 
     /// <summary>
-    /// Screen size is read only once, here. The logo rect does not follow later resolution or
-    /// orientation changes.
+    /// Screen size is read only once, here: Unity allows no Screen call in a script's
+    /// constructor. The logo rect does not follow later resolution or orientation changes.
     /// </summary>
-    public Menupause()
+    public virtual void Start()
     {
         SW = Screen.width;
         SH = Screen.height;
-    }
-
-    public virtual void Start()
-    {
         // The interstitial is skipped when PlayerFire.adm is set. The banner is requested every
         // time.
         if (!PlayerFire.adm)

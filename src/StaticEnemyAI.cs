@@ -253,8 +253,9 @@ public class StaticEnemyAI : MonoBehaviour
             UpdateMovingToNextPatrolPoint();
 			FireSound = false;
 			
-			// A random walk clip is picked again on every frame of this state.
-			model.animation.Play (patrolWalkAnimationList[Random.Range(0,patrolWalkAnimationList.GetLength(0))].name);
+			// A random walk clip is picked only when none of them is playing.
+			if(!System.Array.Exists(patrolWalkAnimationList, clip => model.animation.IsPlaying(clip.name)))
+				model.animation.Play (patrolWalkAnimationList[Random.Range(0,patrolWalkAnimationList.GetLength(0))].name);
 		}
 		else
 		if ( patrolBehaviorState == PatrolBehaviorState.WaitingForNextMove && ButtonPressed.PaussedPress != true && PlayerPrefs.GetInt("MisiionFailed") == 0 && PlayerPrefs.GetInt("MisiionCompleted") == 0
@@ -300,12 +301,12 @@ public class StaticEnemyAI : MonoBehaviour
 					{
 							if(PlayerPrefs.GetInt("MisiionFailed") == 0)
 							{
-								// Health drops on every frame the ray hits the player: 0.5 on
+								// Health drops while the ray hits the player: 0.5 a second on
 								// level 1, 0.8 on level 2.
 								if(Application.loadedLevel == 1)
-									PlayerProperties.playerHealth -= 0.5f;
+									PlayerProperties.playerHealth -= 0.5f * Time.deltaTime;
 								if(Application.loadedLevel == 2)
-									PlayerProperties.playerHealth -= 0.8f;
+									PlayerProperties.playerHealth -= 0.8f * Time.deltaTime;
 								// isZombieHit allows only one pending ZombieHitPlayer at a time.
 								// The flag is cleared when it runs.
 								if(!isZombieHit)

@@ -226,7 +226,8 @@ public class StaticEnemyAI1 : MonoBehaviour
 	{
 		
 		// No attack while a death or hit clip plays, and the cycle timer does not advance.
-		if(model.animation.IsPlaying("Daying_on_belt") || model.animation.IsPlaying("Daying_on_back") || model.animation.IsPlaying("hit1"))
+		if(model.animation.IsPlaying("Daying_on_belt") || model.animation.IsPlaying("Daying_on_back") || model.animation.IsPlaying("MG_Die_on_back")
+			|| model.animation.IsPlaying("hit1"))
 			return;
 		
 		RandomTime+=Time.deltaTime;
@@ -292,9 +293,11 @@ public class StaticEnemyAI1 : MonoBehaviour
          	Debug.DrawRay(hitt.point, direction, Color.green);
 			if(hitt.collider.tag == "Player" || hitt.collider.tag == "MainCamera")
 			{
-				// 0.8 health is removed on every frame the ray reaches the player.
-				PlayerProperties.playerHealth -= 0.8f;
-				Invoke("Spark",0.5f);
+				// 0.8 health a second is removed while the ray reaches the player.
+				PlayerProperties.playerHealth -= 0.8f * Time.deltaTime;
+				// Spark keeps re-invoking itself, so only one chain is started.
+				if(!IsInvoking("Spark"))
+					Invoke("Spark",0.5f);
 				
 				if(!isZombieHit)
 				{

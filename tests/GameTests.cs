@@ -173,7 +173,7 @@ public class GameTests
             Assert.True(enemy.model.animation.IsPlaying("Attack"));
             float health = PlayerProperties.playerHealth;
             Engine.Frame();
-            Assert.Equal(health - drain, PlayerProperties.playerHealth, 3);
+            Assert.Equal(health - drain * Time.deltaTime, PlayerProperties.playerHealth, 3);
             Assert.True(enemy.countBullets > 0);
             Engine.Run(1);
             Assert.True(enemy.model.animation.IsPlaying("Walk"));
@@ -220,7 +220,11 @@ public class GameTests
         Assert.True(clips.IsPlaying("Attack"));
         float health = PlayerProperties.playerHealth;
         Engine.Frame();
-        Assert.Equal(health - 0.8f, PlayerProperties.playerHealth, 3);
+        Assert.Equal(health - 0.8f * Time.deltaTime, PlayerProperties.playerHealth, 3);
+        int flames = 0;
+        for (int frame = 0; frame < 20; frame++, Engine.Frame())
+            flames += Shown("Flame(Clone)") ? 1 : 0;
+        Assert.Equal(1, flames);
 
         enemy.RandomTime = 4;
         health = PlayerProperties.playerHealth;
@@ -233,6 +237,13 @@ public class GameTests
         Assert.True(clips.IsPlaying("Attack"));
         Engine.Send("Enemy1", "AttackAnimation1");
         Assert.InRange(enemy.RandomTime, 1, 49);
+        enemy.RandomTime = 0;
+        clips.Play("MG_Die_on_back");
+        health = PlayerProperties.playerHealth;
+        Engine.Frame();
+        Assert.True(clips.IsPlaying("MG_Die_on_back") && !clips.IsPlaying("Attack"));
+        Assert.Equal(health, PlayerProperties.playerHealth);
+        clips.Stop();
 
         enemy.transform.position = new Vector3(-10, 0, 0);
         Engine.Frame();

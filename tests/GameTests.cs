@@ -222,8 +222,11 @@ public class GameTests
         Engine.Frame();
         Assert.Equal(health - 0.8f * Time.deltaTime, PlayerProperties.playerHealth, 3);
         int flames = 0;
-        for (int frame = 0; frame < 20; frame++, Engine.Frame())
+        for (int frame = 0; frame < 20; frame++)
+        {
+            Engine.Frame();
             flames += Shown("Flame(Clone)") ? 1 : 0;
+        }
         Assert.Equal(1, flames);
 
         enemy.RandomTime = 4;

@@ -50,8 +50,7 @@ public class Menupause : MonoBehaviour
 
     public virtual void Update()
     {
-        var value = true;
-        if (PlayerFire.level_menu == value)
+        if (PlayerFire.level_menu)
         {
             LevelMenu.gameObject.SetActive(true);
             this.PlayButton.gameObject.SetActive(false);
@@ -88,7 +87,7 @@ public class Menupause : MonoBehaviour
                 print("Pause False");
             }
         }
-        if (Input.GetKeyDown(KeyCode.Escape) && PlayerFire.level_menu == value)
+        if (Input.GetKeyDown(KeyCode.Escape) && PlayerFire.level_menu)
             PlayerFire.level_menu = false;
         // This comes after the level-menu block, so its SetActive calls decide what shows at the
         // end of the frame.

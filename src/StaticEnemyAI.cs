@@ -224,15 +224,12 @@ public class StaticEnemyAI : MonoBehaviour
 	
 	public virtual void Update()
     {
-		// Compared with ButtonPressed.PaussedPress below, so that block runs only while paused.
-		bool sound = true;
-		
 		if(PlayButton2.sound)
             AudioListener.volume = 1;
         else
             AudioListener.volume = 0;
 		
-		if(ButtonPressed.PaussedPress == sound)
+		if(ButtonPressed.PaussedPress)
 		{
 			this.rigidbody.constraints = RigidbodyConstraints.FreezeAll;
 			model.animation.Stop();
@@ -331,14 +328,13 @@ public class StaticEnemyAI : MonoBehaviour
 	/// </summary>
 	public virtual void ZombieHitPlayer()
 	{
-		bool var = true;
 		// The int Random.Range returns 0 or 1, giving an even choice between the two clips.
 		int num=Random.Range(0,2);
-		if(num == 0 && FireSound == var)
+		if(num == 0 && FireSound)
 			this.audio.PlayOneShot(zombieAttack1,2);
 		else
 		{
-			if(FireSound == var)
+			if(FireSound)
 				this.audio.PlayOneShot(zombieAttack2,2);
 		}
 		isZombieHit = false;

@@ -165,9 +165,8 @@ public class StaticEnemyAI : MonoBehaviour
 	
 	public virtual void UpdateMovingToNextPatrolPoint()
 	{
-		Vector3 targetDestination=new Vector3();
 		// Move towards the patrol spot:
-		targetDestination = GetCurrentDestination ();
+		Vector3 targetDestination = GetCurrentDestination ();
 		// The enemy faces the destination each frame, so the local-space Translate below walks
 		// straight at it.
 		transform.forward = targetDestination - transform.position;
@@ -277,7 +276,7 @@ public class StaticEnemyAI : MonoBehaviour
 				model.eulerAngles = new Vector3(-10,model.eulerAngles.y,0.0f);
 				
 			Vector3 dist=player.position-transform.position;
-			RaycastHit hitt = new RaycastHit();
+			RaycastHit hitt;
 			// The ray starts 3 units above the pivot and aims 2 units below the player offset.
 			// Only the first collider hit counts.
 			if (Physics.Raycast (transform.position + new Vector3(0,3,0), dist-new Vector3(0,2,0), out hitt))
@@ -367,7 +366,7 @@ public class StaticEnemyAI : MonoBehaviour
 			if(countBullets > 14)
 			{
 				countBullets = 0;
-				stopMiniTankFireing =(int)( 3 + (int)Time.time);
+				stopMiniTankFireing = 3 + (int)Time.time;
 				isMachineFire = false;
 			}				 
         }

@@ -273,8 +273,7 @@ public class StaticEnemyAI1 : MonoBehaviour
 		model.eulerAngles = new Vector3(0,model.eulerAngles.y,0.0f);
 		Vector3 forward = model.TransformDirection(0, 0, localSpeed);
 		
-		this.rigidbody.MovePosition(new Vector3(rigidbody.position.x, rigidbody.position.y, 
-                                        rigidbody.position.z) + forward * Time.deltaTime);
+		this.rigidbody.MovePosition(rigidbody.position + forward * Time.deltaTime);
 		
 		model.animation.Play(runAnim.name);
 		isZombieRun = false;
@@ -283,7 +282,7 @@ public class StaticEnemyAI1 : MonoBehaviour
 		if(model.animation.IsPlaying(attackAnim.name))
 		{
 		Vector3 dist=player.position-transform.position;
-		RaycastHit hitt = new RaycastHit();
+		RaycastHit hitt;
 		if (Physics.Raycast (transform.position + new Vector3(0,3,0), dist, out hitt))
          {
 			Vector3 tDist = hitt.point-transform.position;
@@ -419,7 +418,7 @@ public class StaticEnemyAI1 : MonoBehaviour
 			if(countBullets > 14)
 			{
 				countBullets = 0;
-				stopMiniTankFireing =(int)( 3 + (int)Time.time);
+				stopMiniTankFireing = 3 + (int)Time.time;
 				isMachineFire = false;
 			}				 
         }

@@ -36,7 +36,7 @@ public class StaticEnemyAI : MonoBehaviour
     private float nextFire;
     private float fireRate = 0.2f;
     private float bulletSpeed=10.0f;
-    private int stopMiniTankFireing;
+    private int stopFiringUntil;
 	public	int countBullets;
 	private bool isMachineFire=false;
 	
@@ -276,24 +276,24 @@ public class StaticEnemyAI : MonoBehaviour
 				model.eulerAngles = new Vector3(-10,model.eulerAngles.y,0.0f);
 				
 			Vector3 dist=player.position-transform.position;
-			RaycastHit hitt;
+			RaycastHit hit;
 			// The ray starts 3 units above the pivot and aims 2 units below the player offset.
 			// Only the first collider hit counts.
-			if (Physics.Raycast (transform.position + new Vector3(0,3,0), dist-new Vector3(0,2,0), out hitt))
+			if (Physics.Raycast (transform.position + new Vector3(0,3,0), dist-new Vector3(0,2,0), out hit))
          	{
-				Vector3 tDist = hitt.point-transform.position;
-         		Vector3 direction = Vector3.Reflect(tDist, hitt.normal);
+				Vector3 tDist = hit.point-transform.position;
+         		Vector3 direction = Vector3.Reflect(tDist, hit.normal);
 	
-         		Debug.DrawLine(transform.position, hitt.point, Color.red);
-         		Debug.DrawRay(hitt.point, direction, Color.green);
+         		Debug.DrawLine(transform.position, hit.point, Color.red);
+         		Debug.DrawRay(hit.point, direction, Color.green);
 				
 				// BulletFire reads playerPosY for the vertical bullet speed on level 1.
 				playerPosY = dist.y;
 				// Fires unless the reload clip plays or the burst cooldown set in BulletFire has
 				// not passed.
-				if(!model.animation.IsPlaying("Reload_squat") && !(Time.time <= stopMiniTankFireing))
+				if(!model.animation.IsPlaying("Reload_squat") && !(Time.time <= stopFiringUntil))
 					Invoke ("BulletFire", 0);
-				if(hitt.collider.tag == "Player" || hitt.collider.tag == "MainCamera")
+				if(hit.collider.tag == "Player" || hit.collider.tag == "MainCamera")
 					{
 							if(PlayerPrefs.GetInt("MisiionFailed") == 0)
 							{
@@ -366,7 +366,7 @@ public class StaticEnemyAI : MonoBehaviour
 			if(countBullets > 14)
 			{
 				countBullets = 0;
-				stopMiniTankFireing = 3 + (int)Time.time;
+				stopFiringUntil = 3 + (int)Time.time;
 				isMachineFire = false;
 			}				 
         }

@@ -36,7 +36,7 @@ public class StaticEnemyAI1 : MonoBehaviour
     float nextFire;
     float fireRate = 0.5F;
     float bulletSpeed=10.0F;
-    int stopMiniTankFireing;
+    int stopFiringUntil;
 	int countBullets;
 	bool isMachineFire=false;
 	
@@ -282,15 +282,15 @@ public class StaticEnemyAI1 : MonoBehaviour
 		if(model.animation.IsPlaying(attackAnim.name))
 		{
 		Vector3 dist=player.position-transform.position;
-		RaycastHit hitt;
-		if (Physics.Raycast (transform.position + new Vector3(0,3,0), dist, out hitt))
+		RaycastHit hit;
+		if (Physics.Raycast (transform.position + new Vector3(0,3,0), dist, out hit))
          {
-			Vector3 tDist = hitt.point-transform.position;
-         	Vector3 direction = Vector3.Reflect(tDist, hitt.normal);
+			Vector3 tDist = hit.point-transform.position;
+         	Vector3 direction = Vector3.Reflect(tDist, hit.normal);
 
-         	Debug.DrawLine(transform.position, hitt.point, Color.red);
-         	Debug.DrawRay(hitt.point, direction, Color.green);
-			if(hitt.collider.tag == "Player" || hitt.collider.tag == "MainCamera")
+         	Debug.DrawLine(transform.position, hit.point, Color.red);
+         	Debug.DrawRay(hit.point, direction, Color.green);
+			if(hit.collider.tag == "Player" || hit.collider.tag == "MainCamera")
 			{
 				// 0.8 health a second is removed while the ray reaches the player.
 				PlayerProperties.playerHealth -= 0.8f * Time.deltaTime;
@@ -304,7 +304,7 @@ public class StaticEnemyAI1 : MonoBehaviour
 					Invoke("ZombieHitPlayer",0.7f);
 				}
 				// Uses the same burst cooldown as BulletFire sets after 15 shots.
-				if(!(Time.time < stopMiniTankFireing))
+				if(!(Time.time < stopFiringUntil))
 					Invoke("BulletFire", 0);
 				
 				damageGO.SetActive(true);
@@ -418,7 +418,7 @@ public class StaticEnemyAI1 : MonoBehaviour
 			if(countBullets > 14)
 			{
 				countBullets = 0;
-				stopMiniTankFireing = 3 + (int)Time.time;
+				stopFiringUntil = 3 + (int)Time.time;
 				isMachineFire = false;
 			}				 
         }

@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine.Component and MonoBehaviour), not Unity itself.
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using System.Reflection;
 
 namespace UnityEngine
@@ -31,27 +30,23 @@ namespace UnityEngine
             Debug.Log(message);
         }
 
-        private readonly List<string> invoking = new List<string>();
-
         /// <summary>Calls the method of that name after time seconds, as Unity looks it up by name.</summary>
         public void Invoke(string methodName, float time)
         {
-            invoking.Add(methodName);
             Engine.After(time, () =>
             {
-                invoking.Remove(methodName);
                 MethodInfo method = Engine.Method(GetType(), methodName);
                 if (method == null)
                     Debug.Log("Invoke: " + GetType().Name + " has no method " + methodName);
                 else
                     Engine.Call(this, method);
-            });
+            }, this, methodName);
         }
 
         /// <summary>Whether an Invoke of that method is still to run.</summary>
         public bool IsInvoking(string methodName)
         {
-            return invoking.Contains(methodName);
+            return Engine.Pending(this, methodName);
         }
 
         /// <summary>Runs the routine up to its first yield now, and on from each WaitForSeconds

@@ -19,7 +19,10 @@ namespace UnityEngine
         /// <summary>Set by Application.Quit: the host ends.</summary>
         public static bool quit;
 
-        private static readonly List<KeyValuePair<float, Action>> timers = new List<KeyValuePair<float, Action>>();
+        /// <summary>An action due at a time; an Invoke also names its script and method.</summary>
+        private readonly record struct Timer(float due, Action action, MonoBehaviour owner, string method);
+
+        private static readonly List<Timer> timers = new List<Timer>();
 
         private static readonly HashSet<MonoBehaviour> started = new HashSet<MonoBehaviour>();
 
@@ -27,9 +30,15 @@ namespace UnityEngine
 
         private static int frame;
 
-        internal static void After(float seconds, Action action)
+        internal static void After(float seconds, Action action, MonoBehaviour owner = null, string method = null)
         {
-            timers.Add(new KeyValuePair<float, Action>(Time.time + seconds, action));
+            timers.Add(new Timer(Time.time + seconds, action, owner, method));
+        }
+
+        /// <summary>Whether an Invoke of that script's method is still to run.</summary>
+        internal static bool Pending(MonoBehaviour owner, string method)
+        {
+            return timers.Exists(t => t.owner == owner && t.method == method);
         }
 
         internal static MethodInfo Method(Type type, string name)
@@ -95,10 +104,10 @@ namespace UnityEngine
             foreach (MonoBehaviour script in scripts)
                 if (script.gameObject.activeInHierarchy)
                     Run(script, "Update");
-            List<KeyValuePair<float, Action>> due = timers.FindAll(t => t.Key <= Time.time);
-            timers.RemoveAll(t => t.Key <= Time.time);
-            foreach (KeyValuePair<float, Action> timer in due)
-                timer.Value();
+            List<Timer> due = timers.FindAll(t => t.due <= Time.time);
+            timers.RemoveAll(t => t.due <= Time.time);
+            foreach (Timer timer in due)
+                timer.action();
             GUI.drawn.Clear();
             foreach (MonoBehaviour script in Scripts())
                 Run(script, "OnGUI");
